@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class LoadingMapProgress : MonoBehaviour {
+	public CarPreloader carPreloader;
+	public LevelPiecePreloader levelpiecePreloader;
+	public UIProgressBar ProgressBar;
+    public MonoBehaviour LoadedListerner;
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(ProgressBar != null){
+			int count = 0;
+			float progress = 0;
+			// Only the level-piece preloader counts. Without it, count is 0 and 0/0 gives NaN.
+			if(levelpiecePreloader != null){
+				count++;
+				progress += levelpiecePreloader.LoadedPercentage;
+			}
+			ProgressBar.value = progress/count;
+
+            // OnClick is sent every frame for as long as the bar reads full.
+            if (LoadedListerner != null && Mathf.Approximately(ProgressBar.value, 1.0f))
+            {
+                LoadedListerner.SendMessage("OnClick");
+            }
+		}
+	}
+}
