@@ -63,10 +63,8 @@ public class TimeManager : MonoBehaviour {
         if (TimeAdded != null)
         {
             TimeAdded();
-            // This re-arms TimesUp only when TimeAdded has listeners. With no listeners, adding
-            // time does not let TimesUp fire again.
-            timesupTriggered = false;
         }
+        timesupTriggered = false;
     }
 
     public float TimeFromStart { get { return timeFromStart; } }
