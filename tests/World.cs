@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -16,6 +17,8 @@ public abstract class World : IDisposable {
     readonly Contacts contacts = new Contacts();
 
     protected World() {
+        // The labels use the device's number format; the tests read them with a point.
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Host.Reset();
         Social.Active = null;
         Application.platform = RuntimePlatform.LinuxPlayer;
