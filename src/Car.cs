@@ -60,8 +60,9 @@ public class Car : MonoBehaviour {
         Nitro.Burn(Time.deltaTime);
         float top = Nitro.IsActive ? topSpeed * Nitro.speedMultiplier : topSpeed;
         float forwardSpeed = Vector3.Dot(rigidbody.velocity, transform.forward);
-        float change = input.NeedBrake() ? brakeDeceleration : acceleration;
-        float target = input.NeedBrake() ? 0 : input.GetThrottle() * top;
+        bool brake = input.NeedBrake();
+        float change = brake ? brakeDeceleration : acceleration;
+        float target = brake ? 0 : input.GetThrottle() * top;
         // Eases the forward speed toward the target, at most change per second.
         rigidbody.AddForce(transform.forward * Mathf.Clamp(target - forwardSpeed, -1, 1) * change * rigidbody.mass);
 
