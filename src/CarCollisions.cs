@@ -157,7 +157,9 @@ public class CarCollisions : MonoBehaviour
 						float resultResistance = Mathf.Lerp (resistance, 1.0f, playerResistance);
 						rigidbody.velocity = rigidbody.velocity * resultResistance;
 
-						animCtrl.playImpact();
+						if(animCtrl!=null){
+							animCtrl.playImpact();
+						}
 				}
 				
 		}

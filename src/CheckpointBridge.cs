@@ -17,7 +17,7 @@ public class CheckpointBridge : MonoBehaviour
 	{
 		triggered = false;
 		data_exchange data = FindObjectOfType<data_exchange>();
-		if (data) {
+		if (data && checkpointInfo != null) {
 			// Car_level counts from 1 here, so level 1 reads entry 0.
 			float deltaTimeForLevel=data.GetLeveldeltaTime (data.CharacterActive.Car_level-1);
 			checkpointInfo.DeltaTime=deltaTimeForLevel;

@@ -15,12 +15,12 @@ public class LoadingMapProgress : MonoBehaviour {
 		if(ProgressBar != null){
 			int count = 0;
 			float progress = 0;
-			// Only the level-piece preloader counts. Without it, count is 0 and 0/0 gives NaN.
+			// Only the level-piece preloader counts. Without it, the bar reads 0.
 			if(levelpiecePreloader != null){
 				count++;
 				progress += levelpiecePreloader.LoadedPercentage;
 			}
-			ProgressBar.value = progress/count;
+			ProgressBar.value = count > 0 ? progress/count : 0;
 
             // OnClick is sent every frame for as long as the bar reads full.
             if (LoadedListerner != null && Mathf.Approximately(ProgressBar.value, 1.0f))

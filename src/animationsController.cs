@@ -44,6 +44,8 @@ public class animationsController : MonoBehaviour
 								StartCoroutine ("processInAir");
 								timeCount = 0;
 						}
+				} else if (!inAir) {
+						timeCount = 0;
 				}
 
 		}

@@ -65,6 +65,13 @@ public class JobTests : World {
         Reach("Barrel");
         Assert.Equal(speed * Mathf.Lerp(1 - 0.6f, 1, car.GetResistance), car.CurrentVelocity, 3);
         Assert.True(GameObject.Find("Barrel").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("hit"));
+
+        // A car with no animations controller takes the same hit.
+        Object.Destroy(((GameObject)Resources.Load("Lady")).GetComponent<animationsController>());
+        car = Play("Lady");
+        speed = car.CurrentVelocity;
+        Reach("Barrel");
+        Assert.Equal(speed * Mathf.Lerp(1 - 0.6f, 1, car.GetResistance), car.CurrentVelocity, 3);
     }
 
     [Fact]
