@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives the car from a CarInput: the player's keys, touch or tilt, or an NpcInput that whatever
-/// steers an NPC sets. Throttle pushes along the car's forward up to its top speed, which nitro
-/// raises while it burns.
+/// Drives the car from a CarInput: the player's keys, touch or tilt, or an NPC car's NpcInput.
+/// Throttle pushes along the car's forward up to its top speed, which nitro raises while it burns.
 /// </summary>
 [AddComponentMenu("Car/Car")]
 public class Car : MonoBehaviour {
@@ -38,8 +37,6 @@ public class Car : MonoBehaviour {
     public float Steer { get { return steer; } }
     public bool InAir { get { return contacts == 0; } }
     public float GetResistance { get { return resistance; } }
-    /// <summary>The input of an NPC car, null for the player's.</summary>
-    public NpcInput NpcInput { get { return input as NpcInput; } }
 
     void Awake() {
         if (carDriver == Driver.Player) {
